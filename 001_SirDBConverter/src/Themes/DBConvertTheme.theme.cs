@@ -109,11 +109,6 @@ namespace SirDBConverter.Themes
                     Apply(c as System.Windows.Forms.ToolStripStatusLabel, DefaultSize);
                     return;
                 }
-                if (c is System.Windows.Forms.Panel)
-                {
-                    Apply(c as System.Windows.Forms.Panel, DefaultSize);
-                    return;
-                }
                 if (c is System.Windows.Forms.ComboBox)
                 {
                     Apply(c as System.Windows.Forms.ComboBox, DefaultSize);
@@ -177,6 +172,11 @@ namespace SirDBConverter.Themes
                 if (c is System.Windows.Forms.TableLayoutPanel)
                 {
                     //Do 'NOT' Apply
+                    return;
+                }
+                if (c is System.Windows.Forms.Panel)
+                {
+                    Apply(c as System.Windows.Forms.Panel, DefaultSize);
                     return;
                 }
                 // Fallback for controls with no dedicated overload, for example a ListBox, which

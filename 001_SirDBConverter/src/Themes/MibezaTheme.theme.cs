@@ -70,14 +70,17 @@ namespace SirDBConverter.Themes
                 Size = 14;
                 // Only FontFile is added, so Families[0] comes from that file.
                 pfc.AddFontFile(FontFile);
+                // libgdiplus cannot measure a font of a private collection, so under Mono the
+                // installed family of the same name is used instead.
+                FontFamily family = System.Type.GetType("Mono.Runtime") != null ? new FontFamily(pfc.Families[0].Name) : pfc.Families[0];
                 // All fonts share one family and regular style at 14 points; SmallText is 12.
                 // These same Font objects go to every themed control and out through GetFonts, so
                 // disposing one affects all of them.
-                Header = new Font(pfc.Families[0], Size, FontStyle.Regular, GraphicsUnit.Point, 0);
-                MenuBar = new Font(pfc.Families[0], Size, FontStyle.Regular, GraphicsUnit.Point, 0);
-                TreeView = new Font(pfc.Families[0], Size, FontStyle.Regular, GraphicsUnit.Point, 0);
-                Text = new Font(pfc.Families[0], Size, FontStyle.Regular, GraphicsUnit.Point, 0);
-                SmallText = new Font(pfc.Families[0], Size - 2, FontStyle.Regular, GraphicsUnit.Point, 0);
+                Header = new Font(family, Size, FontStyle.Regular, GraphicsUnit.Point, 0);
+                MenuBar = new Font(family, Size, FontStyle.Regular, GraphicsUnit.Point, 0);
+                TreeView = new Font(family, Size, FontStyle.Regular, GraphicsUnit.Point, 0);
+                Text = new Font(family, Size, FontStyle.Regular, GraphicsUnit.Point, 0);
+                SmallText = new Font(family, Size - 2, FontStyle.Regular, GraphicsUnit.Point, 0);
             }
         }
         /// <summary>
@@ -89,12 +92,12 @@ namespace SirDBConverter.Themes
         /// Relative paths that the getters below return unchanged; of these, only the icon path is
         /// checked for existence, in GetAppIcon.
         /// </summary>
-        public static readonly string LogoFileName = @"Resources\Logos\Mibeza_Logo.png";
-        public static readonly string UploadImageFileName = @"Resources\upload.png";
-        public static readonly string DownloadImageFileName = @"Resources\download.png";
-        public static readonly string AppIconFileName = @"Resources\Icons\Mibeza_App.ico";
+        public static readonly string LogoFileName = @"Resources/Logos/Mibeza_Logo.png";
+        public static readonly string UploadImageFileName = @"Resources/upload.png";
+        public static readonly string DownloadImageFileName = @"Resources/download.png";
+        public static readonly string AppIconFileName = @"Resources/Icons/Mibeza_App.ico";
 
-        public static readonly string FontFile = @"Resources\Fonts\MyDosis-Medium.ttf";
+        public static readonly string FontFile = @"Resources/Fonts/MyDosis-Medium.ttf";
 
         // Constructor
         public MibezaTheme()

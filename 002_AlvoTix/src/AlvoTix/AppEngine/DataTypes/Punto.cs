@@ -10,6 +10,7 @@ using System;
 using System.Collections.Generic;
 using Newtonsoft.Json;
 using MellaRio;
+using LibFAPDataModel;
 
 namespace AlvoTix.AppEngine.DataTypes
 {

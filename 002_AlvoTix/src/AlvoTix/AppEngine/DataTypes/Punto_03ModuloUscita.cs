@@ -78,7 +78,7 @@ namespace AlvoTix.AppEngine.DataTypes
 		/// </summary>
 		public enum AttivazionteTemporizzata_e : Byte
 		{
-			EMPTY          = 0x00,
+			NO_TIME_ACT    = 0x00,
 			T0_ON          = 0x01,
 			T1_ON          = 0x02,
 			T2_ON          = 0x03,
@@ -396,8 +396,12 @@ namespace AlvoTix.AppEngine.DataTypes
 		{
 			get
 			{
-				// Returns the stored activation as is. For Tipo_J the 3 added by the setter is not
-				// subtracted, so a raw 1 reads back as 4.
+				// For Tipo_J the 3 added by the setter is subtracted again, so a raw 1 reads back
+				// as 1.
+				if (MUTipo.Value == ModuloUscitaTipo_e.Tipo_J)
+				{
+					return (byte)(MUAttivazione.Value - 3);
+				}
 				return (byte)MUAttivazione.Value;
 			}
 			set

@@ -52,9 +52,9 @@ namespace AlvoTix.AppEngine.DataTypes
             {
                 Escluso = Utils.IsBitSet(value, 0);
                 AzzeraRitardo = Utils.IsBitSet(value, 1);
-                MasterAlarm = Utils.IsBitSet(value, 3);
-                UscitaReset = Utils.IsBitSet(value, 5);
-                TipoC = Utils.IsBitSet(value, 6);
+                MasterAlarm = Utils.IsBitSet(value, 2);
+                UscitaReset = Utils.IsBitSet(value, 4);
+                TipoC = Utils.IsBitSet(value, 5);
             }
         }
 

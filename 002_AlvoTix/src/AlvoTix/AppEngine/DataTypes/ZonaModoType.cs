@@ -1,7 +1,7 @@
 /*
  * Converts zone modes to display names and back using three static mode-to-name tables: one for
- * fire zones, one for technical zones and one covering all modes. The static constructor creates
- * all three empty.
+ * fire zones, one for technical zones and one covering all modes. The static constructor fills
+ * all three.
  */
 using System.Collections.Generic;
 using System.Linq;
@@ -16,9 +16,19 @@ namespace AlvoTix.AppEngine.DataTypes
 
         static ZonaModoType()
         {
-            TypeA = new Dictionary<Zona.Modo_e, string>();
-            TypeT = new Dictionary<Zona.Modo_e, string>();
-            TypeAll = new Dictionary<Zona.Modo_e, string>();
+            TypeAll = new Dictionary<Zona.Modo_e, string>()
+            {
+                { Zona.Modo_e.Alarm1, "Allarme 1" },
+                { Zona.Modo_e.SingoloConsenso, "Singolo consenso" },
+                { Zona.Modo_e.SingoloConsensoConTimer, "Singolo consenso con timer" },
+                { Zona.Modo_e.MultiploConsenso, "Multiplo consenso" },
+                { Zona.Modo_e.MultiploConsensoConTimer, "Multiplo consenso con timer" },
+                { Zona.Modo_e.MultiploConsensoConReset, "Multiplo consenso con reset" },
+                { Zona.Modo_e.Hotel, "Hotel" },
+            };
+            // Each type lists the modes that have a short name for it (A2..A7, T1..T6).
+            TypeA = TypeAll.Where(x => Zona.GetShortName(Zona.Tipo_e._01_Antincendio, x.Key) != "").ToDictionary(x => x.Key, x => x.Value);
+            TypeT = TypeAll.Where(x => Zona.GetShortName(Zona.Tipo_e._02_Tecnologico, x.Key) != "").ToDictionary(x => x.Key, x => x.Value);
         }
 
         public static List<string> GetModeList(Zona.Tipo_e t)

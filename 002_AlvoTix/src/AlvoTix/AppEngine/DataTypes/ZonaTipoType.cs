@@ -1,6 +1,6 @@
 /*
  * Converts zone types to display names and back through one static type-to-name table, which the
- * static constructor creates empty.
+ * static constructor fills.
  */
 using System.Collections.Generic;
 using System.Linq;
@@ -45,7 +45,11 @@ namespace AlvoTix.AppEngine.DataTypes
 
         static ZonaTipoType()
         {
-            Types = new Dictionary<Zona.Tipo_e, string>();
+            Types = new Dictionary<Zona.Tipo_e, string>()
+            {
+                { Zona.Tipo_e._01_Antincendio, "Antincendio" },
+                { Zona.Tipo_e._02_Tecnologico, "Tecnologica" },
+            };
         }
 
         public static string GetName(Zona.Tipo_e t)
