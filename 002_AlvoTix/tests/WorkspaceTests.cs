@@ -19,24 +19,6 @@ namespace AlvoTix.Tests
 {
     public class WorkspaceTests
     {
-        /// <summary>
-        /// A new workspace database holding the given [Punti] rows, each one a VALUES tuple.
-        /// </summary>
-        internal static string CreaDatabase(params string[] righe)
-        {
-            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".mdb");
-            using (SqliteConnection db = new SqliteConnection("Data Source=" + file))
-            {
-                db.Open();
-                db.Execute(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Workspace.sql")));
-                foreach (string riga in righe)
-                {
-                    db.Execute("INSERT INTO [Punti] VALUES " + riga);
-                }
-            }
-            return file;
-        }
-
         static string ConnectionString(string file) => "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + file + ";Persist Security Info=False;";
 
         static Punti Record(byte tipo, byte zona) => new Punti { Linea = 1, Tipo = tipo, Zona = zona, Config = 6, Peso = 1, Timer1 = 30 };
@@ -44,10 +26,10 @@ namespace AlvoTix.Tests
         [Fact]
         public void GetDatabaseData_LoadsEveryPointByIdAndDecodesItsType()
         {
-            string file = CreaDatabase(
-                "(7, 1, 13, 5, 2, 4, 1, 0, 1, 0, 0, 0, 0, 30, 60, 0, 0)",
-                "(2, 0, 1, 0, 3, 6, 1, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0)",
-                "(4, 0, 3, 0, 5, 6, 1, 0, 4, 1, 0, 0, 0, 0, 0, 0, 0)");
+            string file = TestDatabase.CreaDatabase(
+                new Punti { ID = 7, Linea = 1, Tipo = 13, Stato = 5, Zona = 2, Config = 4, Bitmap1 = 1, Timer1 = 30, Timer2 = 60 },
+                new Punti { ID = 2, Tipo = 1, Zona = 3, Config = 6 },
+                new Punti { ID = 4, Tipo = 3, Zona = 5, Config = 6, Bitmap1 = 4, ModoAttuatore = 1 });
 
             Assert.Equal(3, Workspace.GetInstance().GetDatabaseData(ConnectionString(file)));
 
@@ -65,7 +47,7 @@ namespace AlvoTix.Tests
         [Fact]
         public void GetDatabase_OpensForFromAccessAndCloseDatabaseCloses()
         {
-            string file = CreaDatabase("(1, 0, 5, 0, 1, 6, 1, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0)");
+            string file = TestDatabase.CreaDatabase(new Punti { ID = 1, Tipo = 5, Zona = 1 });
             Workspace ws = Workspace.GetInstance();
 
             ws.GetDatabase(ConnectionString(file));
@@ -78,14 +60,14 @@ namespace AlvoTix.Tests
         [Fact]
         public void FAPCrud_InsertUpdateDeleteRoundTripThroughTheTable()
         {
-            FAPCrud crud = new FAPCrud(new SqliteConnection("Data Source=" + CreaDatabase()));
+            FAPCrud crud = new FAPCrud(new SqliteConnection("Data Source=" + TestDatabase.CreaDatabase()));
             crud.Open();
 
             Assert.Equal(-1, crud.Insert(Record(1, 3), false));
             int id = crud.Insert(Record(13, 4), true);
             Assert.Equal(2, id);
 
-            Punti letto = crud.Query<Punti>("SELECT * FROM [Punti] WHERE ID = 2").Single();
+            Punti letto = crud.Query<Punti>("SELECT * FROM [Punti] WHERE ID = @id", new { id }).Single();
             Assert.Equal(new object[] { (byte)1, (byte)13, (ushort)4, (byte)6, (byte)30 }, new object[] { letto.Linea, letto.Tipo, letto.Zona, letto.Config, letto.Timer1 });
 
             letto.Zona = 9;
@@ -119,7 +101,7 @@ namespace AlvoTix.Tests
             Console.SetOut(console);
             try
             {
-                FAPCrud crud = new FAPCrud(new DBDebugConnection(new SqliteConnection("Data Source=" + CreaDatabase())));
+                FAPCrud crud = new FAPCrud(new DBDebugConnection(new SqliteConnection("Data Source=" + TestDatabase.CreaDatabase())));
                 crud.Open();
                 crud.Insert(Record(1, 3), false);
                 crud.Query<Punti>("SELECT * FROM [Punti]");
