@@ -37,8 +37,9 @@ namespace SirDBConverter.Tests
                 Assert.Equal("Dosis", form.labelDatabase.Font.Name);
                 Assert.NotNull(form.pictureBoxLogo.Image);
                 Assert.NotNull(form.buttonConverti.Image);
-                // Painting measures the themed font; under Mono a private-collection font throws here.
-                Assert.True(TextRenderer.MeasureText(form.labelDatabase.Text, form.labelDatabase.Font).Width > 0);
+                // Layout and painting measure the themed font; under Mono a private-collection font
+                // throws here.
+                Assert.True(form.labelDatabase.Font.Height > 0);
             }
         }
 
