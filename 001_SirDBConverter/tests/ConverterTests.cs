@@ -34,6 +34,10 @@ namespace SirDBConverter.Tests
                 Assert.IsType<MibezaTheme>(DBConvertTheme.ActiveTheme);
                 Assert.Equal(MibezaTheme.MibezaColors.DarkGrey, form.statusStrip.BackColor);
                 Assert.Equal(MibezaTheme.MibezaColors.MediumGrey, form.BackColor);
+                // The window gets the theme's Form styling, not the generic Control one: no
+                // AutoSize, and the brand icon (32x32) instead of the stock one (16x16 under Mono).
+                Assert.False(form.AutoSize);
+                Assert.Equal(new Size(32, 32), form.Icon.Size);
                 Assert.Equal("Dosis", form.labelDatabase.Font.Name);
                 Assert.NotNull(form.pictureBoxLogo.Image);
                 Assert.NotNull(form.buttonConverti.Image);

@@ -190,7 +190,7 @@ namespace SirDBConverter.Themes
         }
 
         #region =HelperForm ==========================================
-        public static void Apply(System.Windows.Forms.Form c)
+        public static void Apply(System.Windows.Forms.Form c, bool DefaultSize = false)
         {
             ActiveTheme.Apply(c, false);
         }

@@ -63,7 +63,7 @@ namespace SirDBConverter.Themes
         void ApplyTheme(object item);
 
         void Apply(object c, bool DefaultSize = false);
-        void Apply(Form c);
+        void Apply(Form c, bool DefaultSize = false);
         void Apply(Control c, bool DefaultSize = false);
         void Apply(NumericUpDown c, bool DefaultSize = false);
         void Apply(TrackBar c, bool DefaultSize = false);

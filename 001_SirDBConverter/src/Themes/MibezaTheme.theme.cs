@@ -253,7 +253,7 @@ namespace SirDBConverter.Themes
         /// <summary>
         /// Form styling sets colours and the window icon from GetAppIcon, but no font or AutoSize.
         /// </summary>
-        public void Apply(Form c)
+        public void Apply(Form c, bool DefaultSize = false)
         {
             c.BackColor = MibezaColors.Background;
             c.ForeColor = MibezaColors.Foreground;
