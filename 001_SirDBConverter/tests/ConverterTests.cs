@@ -148,12 +148,23 @@ namespace SirDBConverter.Tests
             Panel pannello = new Panel();
             Label etichetta = new Label();
 
-            DBConvertTheme.Apply(new object[] { split.Panel1, tabella, pannello, new object[] { etichetta }, "testo" });
+            DBConvertTheme.Apply(new object[] { split.Panel1, tabella, pannello, new object[] { etichetta }, new int[] { 1, 2 }, "testo" });
 
             Assert.Equal(MibezaTheme.MibezaColors.LightGrey, split.Panel1.BackColor);
             Assert.Equal(primaTabella, tabella.BackColor);
             Assert.Equal(MibezaTheme.MibezaColors.DarkGrey, pannello.BackColor);
             Assert.Same(MibezaTheme.MibezaFonts.Text, etichetta.Font);
+
+            // ApplyTheme hands each public field, an array of numbers too, to the theme's own dispatcher.
+            Campi campi = new Campi();
+            DBConvertTheme.ApplyTheme(campi);
+            Assert.Same(MibezaTheme.MibezaFonts.Text, campi.Etichette[0].Font);
+        }
+
+        class Campi
+        {
+            public int[] Soglie = { 1, 2 };
+            public Label[] Etichette = { new Label() };
         }
     }
 }

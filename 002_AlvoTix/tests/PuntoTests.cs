@@ -32,8 +32,8 @@ namespace AlvoTix.Tests
             Assert.Equal(new object[] { 12, 2, 4, true, "B", true }, new object[] { p.ID, p.Linea, p.Zona, p.Escluso, p.Posizione, p.LedLampeggiante });
             Assert.Equal(new byte[] { 5, 0x01, (byte)(tipo == Punto.Tipo_e._12_Ingresso_tirante_bagno ? 0x84 : 0x86), 0x11, 0x22, 0x33, 0x44 },
                          new[] { p.Stato, p.Bitmap1, p.Config, p.Bitmap0, p.LocateInfo, p.Measure1, p.Measure2 });
-            // Create never takes the firmware code and version from the record.
-            Assert.Equal(0, p.CodiceFirmware);
+            // The firmware code and version come from the record.
+            Assert.Equal(new object[] { (ushort)0x1234, (byte)9 }, new object[] { p.CodiceFirmware, p.ModuleFirmwareVersion });
 
             // Bitmap1, assigned after Stato, has the last word on exclusion.
             Assert.False(Crea(tipo, stato: 5, bitmap1: 0x00).Escluso);

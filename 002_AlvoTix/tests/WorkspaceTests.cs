@@ -80,6 +80,29 @@ namespace AlvoTix.Tests
             crud.Close();
         }
 
+        /// <summary>
+        /// A record with an optional number and, last, a flag.
+        /// </summary>
+        public class Allarmi : FAPDBTable
+        {
+            public int ID { get; set; }
+            public int? Soglia { get; set; }
+            public bool Attivo { get; set; }
+        }
+
+        [Fact]
+        public void FAPCrud_WritesANullValueAsNullAndAFlagAsTheLastColumn()
+        {
+            FAPCrud crud = new FAPCrud(new SqliteConnection("Data Source=" + TestDatabase.CreaDatabase()));
+            crud.Open();
+            crud.Execute("CREATE TABLE [Allarmi] ([ID] INTEGER PRIMARY KEY, [Soglia] INTEGER, [Attivo] BIT)");
+
+            int id = crud.Insert(new Allarmi { Soglia = null, Attivo = false }, true);
+            Assert.Equal(1, crud.Update(new Allarmi { ID = id, Soglia = null, Attivo = true }));
+            Assert.Equal(1L, crud.ExecuteScalar<long>("SELECT COUNT(*) FROM [Allarmi] WHERE Soglia IS NULL AND Attivo = 1"));
+            crud.Close();
+        }
+
         [Fact]
         public void FAPCrud_ReturnsZeroOnADatabaseError()
         {
@@ -118,6 +141,22 @@ namespace AlvoTix.Tests
             Assert.Equal(2, log.Length);
             Assert.StartsWith("INSERT INTO [Punti]", log[0]);
             Assert.Equal("SELECT * FROM [Punti]", log[1]);
+
+            // A second connection while the first is open starts the log over; closed and opened
+            // again it goes on logging, and disposed without Close its lines are on disk.
+            string file = TestDatabase.CreaDatabase();
+            DBDebugConnection prima = new DBDebugConnection(new SqliteConnection("Data Source=" + file));
+            prima.Open();
+            using (DBDebugConnection seconda = new DBDebugConnection(new SqliteConnection("Data Source=" + file)))
+            {
+                seconda.Open();
+                seconda.Execute("DELETE FROM [Punti]");
+                seconda.Close();
+                seconda.Open();
+                seconda.Query<long>("SELECT COUNT(*) FROM [Punti]");
+            }
+            Assert.Equal(new[] { "DELETE FROM [Punti]", "SELECT COUNT(*) FROM [Punti]" }, File.ReadAllLines("dbdebug.txt"));
+            prima.Close();
         }
     }
 }

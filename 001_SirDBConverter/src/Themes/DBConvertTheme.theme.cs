@@ -82,10 +82,10 @@ namespace SirDBConverter.Themes
                 // Contain an array
                 if (c.GetType().IsArray)
                 {
-                    object[] objectarray = c as object[];
+                    System.Array objectarray = (System.Array)c;
                     for (int i = 0; i < objectarray.Length; i++)
                     {
-                        Apply(objectarray[i], DefaultSize);
+                        Apply(objectarray.GetValue(i), DefaultSize);
                     }
                 }
                 // Derives from a Class

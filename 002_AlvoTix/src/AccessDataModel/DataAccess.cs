@@ -2,7 +2,8 @@
  * Wraps ADO.NET connections and commands for two purposes. DBDebugConnection and DBDebugCommand
  * pass every call through to the wrapped object, echoing the SQL of non-query and reader
  * executions to the console and to one shared text file; the connection opens that file when it is
- * built and closes it in Close. FAPCrud builds INSERT, UPDATE and DELETE statements from a
+ * built, closes it in Close and Dispose, and opens it again, to go on at its end, when it is opened
+ * after Close. FAPCrud builds INSERT, UPDATE and DELETE statements from a
  * FAPDBTable record, taking the table name from the record's class and the columns from GetFields,
  * and runs them through Dapper. Each CRUD method catches database errors and returns 0.
  */
@@ -99,11 +100,13 @@ namespace AccessDataModel
             DbCommand.Prepare();
         }
 
-        public static void OpenDebugFile()
+        public static void OpenDebugFile(bool append = false)
         {
-            // Creates the file again on each call, overwriting the earlier log. StreamWriter
+            // Closes the earlier writer, which still holds the file, then creates the file again,
+            // overwriting the earlier log, or with append goes on at its end. StreamWriter
             // buffers, so lines reach the disk when the writer is flushed or closed.
-            outputFile = new System.IO.StreamWriter(System.IO.Path.Combine(DbDebugFile));
+            outputFile?.Close();
+            outputFile = new System.IO.StreamWriter(System.IO.Path.Combine(DbDebugFile), append);
         }
     }
 
@@ -160,12 +163,18 @@ namespace AccessDataModel
 
         public void Dispose()
         {
-            // Dispose releases only the inner connection. The log file is closed only by Close.
+            // Like Close, Dispose closes the shared log before the inner connection.
+            DBDebugCommand.outputFile.Close();
             DbConnection.Dispose();
         }
 
         public void Open()
         {
+            // Close closed the shared log: opened again, the connection goes on at its end.
+            if (DBDebugCommand.outputFile.BaseStream == null)
+            {
+                DBDebugCommand.OpenDebugFile(true);
+            }
             DbConnection.Open();
         }
 
@@ -214,9 +223,9 @@ namespace AccessDataModel
                 String value = "";
                 try
                 {
-                    // A missing property or a null value throws inside the try, which leaves value
-                    // empty.
-                    value = record.GetType().GetProperty(Prop).GetValue(record, null).ToString();
+                    // A missing property throws inside the try, which leaves value empty. A null
+                    // value stays null and is bound as NULL.
+                    value = record.GetType().GetProperty(Prop).GetValue(record, null)?.ToString();
                 }
                 catch
                 {
@@ -228,8 +237,8 @@ namespace AccessDataModel
                     empty1 = empty1 + "[" + Prop + "]";
 
                     // Text equal to True or False in any letter case is inlined as a literal.
-                    // Everything else is bound as a string parameter.
-                    if (value.ToUpper() != "TRUE" && value.ToUpper() != "FALSE")
+                    // Everything else is bound as a string parameter, and null as NULL.
+                    if (value?.ToUpper() != "TRUE" && value?.ToUpper() != "FALSE")
                     {
                         empty2 = empty2 + " @p" + x + " ";
                         parameters.Add("@p" + x, value);
@@ -247,7 +256,8 @@ namespace AccessDataModel
                 }
             }
 
-            DBQuery = query + empty1 + empty2 + " )";
+            // A record whose ID field comes last leaves a separator after its last column.
+            DBQuery = query + empty1.TrimEnd(',', ' ') + empty2.TrimEnd(',', ' ') + " )";
 
             try
             {
@@ -293,7 +303,7 @@ namespace AccessDataModel
 
                 try
                 {
-                    value = record.GetType().GetProperty(Prop).GetValue(record, null).ToString();
+                    value = record.GetType().GetProperty(Prop).GetValue(record, null)?.ToString();
                 }
                 catch
                 {
@@ -302,7 +312,7 @@ namespace AccessDataModel
 
                 if (Prop.ToUpper() != "ID")
                 {
-                    if (value.ToUpper() != "TRUE" && value.ToUpper() != "FALSE")
+                    if (value?.ToUpper() != "TRUE" && value?.ToUpper() != "FALSE")
                     {
                         set = set + "[" + Prop + "] =  @p" + x + " ";
                         parameters.Add("@p" + x, value);
@@ -331,7 +341,9 @@ namespace AccessDataModel
                 parameters.Add("@ID", idValue);
             }
 
-            query = query + set + where;
+            // WHERE needs a space after the list, which a flag last does not leave, and a record
+            // whose ID field comes last leaves a separator after its last column.
+            query = query + set.TrimEnd(',', ' ') + " " + where;
 
             try
             {

@@ -1,7 +1,8 @@
 /*
  * Holds one WorkspaceDB context for the whole process, created lazily under a lock.
  * GetDatabaseData opens the database with the given connection string, calls FromAccess, closes it
- * and returns the Root count. GetDatabase and CloseDatabase only open and close the connection.
+ * even when FromAccess throws, and returns the Root count. GetDatabase and CloseDatabase only open
+ * and close the connection.
  */
 using AccessDataModel;
 
@@ -20,8 +21,14 @@ namespace LibFAPDataModel
         public int GetDatabaseData(string connection_string)
         {
             DbAccessContext.OpenDatabase(connection_string);
-            DbAccessContext.FromAccess();
-            DbAccessContext.Close();
+            try
+            {
+                DbAccessContext.FromAccess();
+            }
+            finally
+            {
+                DbAccessContext.Close();
+            }
 
             return DbAccessContext.Root.Count;
         }

@@ -453,8 +453,8 @@ namespace AlvoTix.AppEngine.DataTypes
 				pPunto = new Punto_00NonPresente(ID);
 			}
 
-			pPunto.CodiceFirmware = 0;
-			pPunto.ModuleFirmwareVersion = 0;
+			pPunto.CodiceFirmware = FWCode;
+			pPunto.ModuleFirmwareVersion = FWVersion;
 			// Stato goes first because its setter may OR bit 0 into Bitmap1, which the Bitmap1
 			// assignment below then replaces with the record's own byte.
 			pPunto.Stato = State;
