@@ -17,8 +17,7 @@ namespace AccessDataModel
     public class DBDebugCommand : IDbCommand
     {
         /// <summary>
-        /// A relative name, so the log is written to the process's current directory. Path.Combine
-        /// with one argument returns it unchanged.
+        /// A relative name, so the log is written to the process's current directory.
         /// </summary>
         static readonly string DbDebugFile = "dbdebug.txt";
         /// <summary>
@@ -106,7 +105,7 @@ namespace AccessDataModel
             // overwriting the earlier log, or with append goes on at its end. StreamWriter
             // buffers, so lines reach the disk when the writer is flushed or closed.
             outputFile?.Close();
-            outputFile = new System.IO.StreamWriter(System.IO.Path.Combine(DbDebugFile), append);
+            outputFile = new System.IO.StreamWriter(DbDebugFile, append);
         }
     }
 
@@ -211,8 +210,8 @@ namespace AccessDataModel
             String TableName = "[" + record.GetType().Name + "]";
 
             var query = "INSERT INTO " + TableName + " ";
-            String empty1 = " (";
-            String empty2 = " ) VALUES (";
+            String columns = " (";
+            String values = " ) VALUES (";
             String DBQuery = "";
             var parameters = new DynamicParameters();
 
@@ -234,30 +233,30 @@ namespace AccessDataModel
 
                 if (Prop.ToUpper() != "ID")
                 {
-                    empty1 = empty1 + "[" + Prop + "]";
+                    columns = columns + "[" + Prop + "]";
 
                     // Text equal to True or False in any letter case is inlined as a literal.
                     // Everything else is bound as a string parameter, and null as NULL.
                     if (value?.ToUpper() != "TRUE" && value?.ToUpper() != "FALSE")
                     {
-                        empty2 = empty2 + " @p" + x + " ";
+                        values = values + " @p" + x + " ";
                         parameters.Add("@p" + x, value);
                     }
                     else
                     {
-                        empty2 = empty2 + " " + value + " ";
+                        values = values + " " + value + " ";
                     }
 
                     if (x != record.GetFields().Count - 1)
                     {
-                        empty1 += ", ";
-                        empty2 += ", ";
+                        columns += ", ";
+                        values += ", ";
                     }
                 }
             }
 
             // A record whose ID field comes last leaves a separator after its last column.
-            DBQuery = query + empty1.TrimEnd(',', ' ') + empty2.TrimEnd(',', ' ') + " )";
+            DBQuery = query + columns.TrimEnd(',', ' ') + values.TrimEnd(',', ' ') + " )";
 
             try
             {
@@ -269,7 +268,7 @@ namespace AccessDataModel
                     query = "SELECT MAX(ID) FROM " + TableName;
                     // Runs as a separate query after the insert and takes the first row, which
                     // holds the table's highest ID.
-                    RetValue = connection.Query<int>(query, null, null, true, null, null).AsList()[0];
+                    RetValue = connection.Query<int>(query).AsList()[0];
                 }
                 else
                 {
