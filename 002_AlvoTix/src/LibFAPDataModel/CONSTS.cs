@@ -73,8 +73,8 @@ namespace LibFAPDataModel
             if (ContainsKey(Key) == false)
             {
                 Add(Key, (
-                    (AlvoTix.AppEngine.DataTypes.Punto_03ModuloUscita.AttivazionteTemporizzata_e)AlvoTix.AppEngine.DataTypes.Punto_03ModuloUscita.AttivazionteTemporizzata_e.NO_TIME_ACT,
-                    (AlvoTix.AppEngine.DataTypes.Punto_03ModuloUscita.AttivazionteTemporizzata_e)AlvoTix.AppEngine.DataTypes.Punto_03ModuloUscita.AttivazionteTemporizzata_e.NO_TIME_ACT
+                    AlvoTix.AppEngine.DataTypes.Punto_03ModuloUscita.AttivazionteTemporizzata_e.NO_TIME_ACT,
+                    AlvoTix.AppEngine.DataTypes.Punto_03ModuloUscita.AttivazionteTemporizzata_e.NO_TIME_ACT
                     ));
             }
         }

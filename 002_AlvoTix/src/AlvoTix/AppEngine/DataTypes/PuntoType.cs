@@ -35,7 +35,7 @@ namespace AlvoTix.AppEngine.DataTypes
 		public byte ToByte() 
 		{ 
 			// Narrows the type number to a byte; every named value, 0 to 15, fits.
-			return (byte)((int)Value); 
+			return (byte)Value; 
 		}
 	}
 }

@@ -245,7 +245,7 @@ namespace AlvoTix.AppEngine.DataTypes
 				{
 					return Zone.Min;
 				}
-				return Data_Zone.Default_Zone; ;
+				return Data_Zone.Default_Zone;
 			}
 			set
 			{

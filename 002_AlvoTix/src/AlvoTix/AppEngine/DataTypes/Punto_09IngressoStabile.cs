@@ -33,7 +33,7 @@ namespace AlvoTix.AppEngine.DataTypes
                 // Soglia becomes bit 3 through its byte value: Singola (0) clears it and Multipla
                 // (1) sets it. With the constructor defaults and position A the byte is 0x02 |
                 // 0x04 | 0x10 = 0x16.
-                r = (byte)Utils.GetByte(!LedLampeggiante, RipetizioneAllarme, LedLampeggioFrequente, Convert.ToBoolean((byte)Soglia), UscitaReset, false, false, false);
+                r = Utils.GetByte(!LedLampeggiante, RipetizioneAllarme, LedLampeggioFrequente, Convert.ToBoolean((byte)Soglia), UscitaReset, false, false, false);
 
                 if (Posizione == "B")
                     r = (byte)(r | 0x80);

@@ -23,7 +23,7 @@ namespace AlvoTix.AppEngine.DataTypes
                 byte r = 0;
                 // For example, the defaults with ResetLocale set and position B give 0x02 | 0x04 |
                 // 0x08 | 0x10 | 0x80 = 0x9E.
-                r = (byte)Utils.GetByte(!LedLampeggiante, RipetizioneAllarme, LedLampeggioFrequente, ResetLocale, UscitaReset, false, false, false);
+                r = Utils.GetByte(!LedLampeggiante, RipetizioneAllarme, LedLampeggioFrequente, ResetLocale, UscitaReset, false, false, false);
 
                 if (Posizione == "B")
                     r = (byte)(r | 0x80);

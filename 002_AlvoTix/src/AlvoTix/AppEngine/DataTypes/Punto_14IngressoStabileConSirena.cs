@@ -25,7 +25,7 @@ namespace AlvoTix.AppEngine.DataTypes
                 byte r = 0;
                 // Bits 1 and 4 are always clear. Multipla with a non-blinking LED, no frequent
                 // blinking and position A gives 0x01 | 0x08 = 0x09.
-                r = (byte)Utils.GetByte(!LedLampeggiante, false, LedLampeggioFrequente, Convert.ToBoolean((byte)Soglia), false, false, false, false);
+                r = Utils.GetByte(!LedLampeggiante, false, LedLampeggioFrequente, Convert.ToBoolean((byte)Soglia), false, false, false, false);
 
                 if (Posizione == "B")
                     r = (byte)(r | 0x80);
