@@ -204,7 +204,7 @@ namespace AlvoTix.AppEngine.DataTypes
 					Escluso = true;
 					// Create assigns Bitmap1 after Stato, so the bit added here survives there
 					// only if the Bitmap1 argument carries it too.
-					Bitmap1 = (byte)(Bitmap1 |  (1 << 0));
+					Bitmap1 = (byte)(Bitmap1 | Utils.BIT0);
 				}
 			}
 		}
@@ -225,7 +225,7 @@ namespace AlvoTix.AppEngine.DataTypes
 				// bit 7 clear.
 				if (Posizione == "B")
 				{
-					ret |= 0x80;
+					ret |= Utils.BIT7;
 				}
 
 				return ret;

@@ -32,7 +32,7 @@ namespace AlvoTix.AppEngine.DataTypes
 
 				if (Posizione == "B")
 				{
-					ret |= 0x80;
+					ret |= Utils.BIT7;
 				}
 
 				return ret;

@@ -292,7 +292,7 @@ namespace AlvoTix.AppEngine.DataTypes
 
 				if (Posizione == "B")
 				{
-					bmConfig |= 0x80;
+					bmConfig |= Utils.BIT7;
 				}
 
 				// The two low bits of MUModo become Config bits 3 and 4; for example, Modo_e.Tre

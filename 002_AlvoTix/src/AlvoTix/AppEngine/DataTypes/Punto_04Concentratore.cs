@@ -69,7 +69,7 @@ namespace AlvoTix.AppEngine.DataTypes
 									onlyNA, 
 									false);
 				if (Posizione == "B") {
-					ret |= 0x80;
+					ret |= Utils.BIT7;
 				}
 				return ret;
 			}

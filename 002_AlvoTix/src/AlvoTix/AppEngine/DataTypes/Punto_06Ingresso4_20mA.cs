@@ -27,7 +27,7 @@ namespace AlvoTix.AppEngine.DataTypes
                 // Only the exact string "B" sets bit 7; "A", null or any other value leaves it
                 // clear, and the setter maps a clear bit back to "A".
                 if (Posizione == "B")
-                    r = (byte)(r | 0x80);
+                    r = (byte)(r | Utils.BIT7);
                 return r;
             }
             set

@@ -26,7 +26,7 @@ namespace AlvoTix.AppEngine.DataTypes
                 // steps does not change the result. With the constructor defaults and position B
                 // the byte is 0x02 | 0x04 | 0x80 = 0x86.
                 if (Posizione == "B")
-                    r = (byte)(r | 0x80);
+                    r = (byte)(r | Utils.BIT7);
 
                 r = (byte)(r | Utils.GetByte(!LedLampeggiante, RipetizioneAllarme, LedLampeggioFrequente, 
                     false, false, false, false, false));

@@ -17,7 +17,7 @@ namespace AlvoTix.AppEngine.DataTypes
                 // 0x84 in position B.
                 r = Utils.GetByte(!LedLampeggiante, false, LedLampeggioFrequente, false, false, false, false, false);
                 if (Posizione == "B")
-                    r = (byte)(r | 0x80);
+                    r = (byte)(r | Utils.BIT7);
                 return r;
             }
             set

@@ -28,7 +28,7 @@ namespace AlvoTix.AppEngine.DataTypes
                 r = Utils.GetByte(!LedLampeggiante, false, LedLampeggioFrequente, Convert.ToBoolean((byte)Soglia), false, false, false, false);
 
                 if (Posizione == "B")
-                    r = (byte)(r | 0x80);
+                    r = (byte)(r | Utils.BIT7);
                 return r;
             }
             set

@@ -25,7 +25,7 @@ namespace AlvoTix.AppEngine.DataTypes
                 r = Utils.GetByte(!LedLampeggiante, false, LedLampeggioFrequente,
                                    DipSwitch1, DipSwitch2, DipSwitch3, false, false);
                 if (Posizione == "B")
-                    r = (byte)(r | 0x80);
+                    r = (byte)(r | Utils.BIT7);
                 return r;
             }
             set
